@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections;
+
+public class HitPoliceByPlayer : MonoBehaviour {
+    bool NextKick;
+    bool health;
+
+    IEnumerator waitForNextKickPower (){
+    
+        yield return new WaitForSeconds (2);
+        GetComponent<Rigidbody> ().isKinematic = false;
+		this.health = false;
+	}
+    void OnCollisionEnter(Collision hit) {
+        // A kick does 35 in level 0 and 25 elsewhere; after a hit the enemy is kinematic and
+        // cannot be kicked again for 2 seconds.
+        if (hit.transform.tag == "PlayerKick" && !this.health) {  
+            if (GlobalGameHandler.LevelNo == 0)
+            {
+				this.transform.GetComponent<EnemyHealthController> ().healthValue -= 35;
+            }
+            else
+            {
+				this.transform.GetComponent<EnemyHealthController> ().healthValue -= 25;
+            }
+
+            GetComponent<Animator>().Play("big_hit_to_head");
+			this.health = true;
+			GetComponent<Rigidbody> ().isKinematic = true;
+			StartCoroutine (waitForNextKickPower	());
+		}
+	}
+	
+}
