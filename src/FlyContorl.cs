@@ -40,6 +40,7 @@ public class FlyContorl : MonoBehaviour {
 			return;
 		}
 		Debug.LogError ((col.collider.gameObject).name);
+		StartCoroutine (IsKinmaticChange ());
 	}
 	/// <summary>
 	/// It is kinematic for one second and then reset, which drops any impulse from a collision.
