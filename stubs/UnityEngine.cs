@@ -166,12 +166,12 @@ namespace UnityEngine {
 			return copy as T;
 		}
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
-			GameObject copy = Copy (original as GameObject, null);
-			copy.name += "(Clone)";
-			copy.transform.position = position;
-			copy.transform.rotation = rotation;
-			return copy as T;
+			Transform copy = (Instantiate (original, (Transform)null) as GameObject).transform;
+			copy.position = position;
+			copy.rotation = rotation;
+			return copy.gameObject as T;
 		}
+		// The Transform is each object's first component, made with it, so it is not copied.
 		static GameObject Copy (GameObject original, Transform parent) {
 			GameObject copy = new GameObject (original.name);
 			copy.tag = original.tag;
