@@ -114,6 +114,8 @@ public class BuutonFunctionHandler : MonoBehaviour {
 
 		easy_JoyStick.XAxisTransform = CarObject.transform;
 		easy_JoyStick.YAxisTransform = CarObject.transform;
+		easy_JoyStick.xAxisGravity = 100;
+		easy_JoyStick.yAxisGravity = 100;
 
 		GameObject.Find ("RCCMainCamera").GetComponent<RCCCarCamera> ().playerCar = CarObject.transform;
 	}

@@ -140,6 +140,9 @@ public class JobTests {
 	[Fact]
 	public void RidingTheHorseAndLeavingIt () {
 		GameObject horse = GameObject.Find ("Horse");
+		Touch ("Helicopter", "OnTriggerStay", body);
+		buttons.HeliCopterSelected ();
+		buttons.PlayerSelect ();
 		Touch ("Horse", "OnTriggerStay", body);
 		buttons.HorseSelected ();
 
@@ -147,6 +150,7 @@ public class JobTests {
 		Assert.True (horse.transform.GetChild (0).gameObject.activeSelf);
 		Assert.False (player.activeSelf);
 		Assert.Same (horse.transform, buttons.easy_JoyStick.XAxisTransform);
+		Assert.Equal (100, buttons.easy_JoyStick.yAxisGravity);
 		Assert.Same (horse.transform, Find<RCCCarCamera> ("RCCMainCamera").playerCar);
 
 		buttons.PlayerSelect ();
