@@ -18,6 +18,7 @@ public class CameraSwitch : MonoBehaviour {
 			GlobalGameHandler.locked = false;
 			hand.SetActive (true);
 			PlayerManager.Target.GetComponent<TouchScreenController> ().enabled = true;
+			StopAllCoroutines ();
 			StartCoroutine (handwait());
 		}
 	}

@@ -73,6 +73,10 @@ namespace UnityEngine {
 			time = 0;
 		}
 
+		internal static void Stop (MonoBehaviour owner) {
+			routines.RemoveAll (routine => routine.owner == owner);
+		}
+
 		/// <summary>
 		/// Runs a coroutine to its next yield and, unless it ended, keeps it until that yield is due.
 		/// </summary>
@@ -256,6 +260,10 @@ namespace UnityEngine {
 
 		public void StartCoroutine (IEnumerator routine) {
 			Engine.Step (this, routine);
+		}
+
+		public void StopAllCoroutines () {
+			Engine.Stop (this);
 		}
 	}
 
