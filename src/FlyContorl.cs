@@ -39,7 +39,7 @@ public class FlyContorl : MonoBehaviour {
 		if (!this.isActiveAndEnabled) {
 			return;
 		}
-		Debug.LogError ((col.collider.gameObject).name);
+		Debug.LogError (col.collider.gameObject.name);
 		StartCoroutine (IsKinmaticChange ());
 	}
 	/// <summary>

@@ -31,7 +31,7 @@ public class HeliCopterController : MonoBehaviour
 		}
 		// One bullet for each muzzle point in BulletPos.
 		foreach (GameObject pos in BulletPos) {
-			GameObject bullet = Instantiate (EnemyBulletDefault, pos.transform.position, pos.transform.rotation) as GameObject;
+			Instantiate (EnemyBulletDefault, pos.transform.position, pos.transform.rotation);
 		}
     }
 
