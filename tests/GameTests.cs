@@ -7,7 +7,7 @@ using Xunit;
 // The scripts share static state, so the tests run one at a time, each in a fresh scene.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 
 	BuutonFunctionHandler buttons;
 	GameObject player;
@@ -15,7 +15,7 @@ public class JobTests {
 	Collider body;
 	Collider kick;
 
-	public JobTests () {
+	public GameTests () {
 		Load (0, 1);
 	}
 
