@@ -170,7 +170,7 @@ namespace UnityEngine {
 			return copy as T;
 		}
 		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object {
-			Transform copy = (Instantiate (original, (Transform)null) as GameObject).transform;
+			Transform copy = (Instantiate (original, null) as GameObject).transform;
 			copy.position = position;
 			copy.rotation = rotation;
 			return copy.gameObject as T;
